@@ -157,8 +157,8 @@ namespace Crayfish
         }
 
         /// <summary>
-        /// Snapshots the feed's items, refreshes the feed, then reports the snapshot items that the
-        /// refreshed feed does not hold, compared with FeedItemComparer.
+        /// Snapshots the feed's items, refreshes the feed, then reports the refreshed feed's items
+        /// that the snapshot does not hold, compared with FeedItemComparer: the new articles.
         /// </summary>
         private void HandleCacheForNewArticlesAndRefresh(List<string> urls, Feed feed, int max,
                                                          List<NonCachedItem> list)
@@ -168,8 +168,8 @@ namespace Crayfish
             feed.RefreshOrCreate(urls, feed.Url, max, m_Events);
 
             List<FeedItem> items =
-                cache.Items.Except(
-                    feed.Items, new FeedItemComparer()
+                feed.Items.Except(
+                    cache.Items, new FeedItemComparer()
                     ).ToList();
 
             foreach (FeedItem newarticle in items)
@@ -184,9 +184,8 @@ namespace Crayfish
                     {
                         temp++;
                     }
-
-                    m_Events.RaiseOnNewArticle(article);
                 }
+                m_Events.RaiseOnNewArticle(newarticle);
                 nitem.SetArticleCount(temp);
                 // Whether a second entry for the same feed is skipped depends on how NonCachedItem
                 // defines equality.

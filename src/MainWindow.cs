@@ -431,6 +431,10 @@ namespace Crayfish
             {
                LicenceDialog licenceDialog = new LicenceDialog(m_LicenceManager, "Trial expired. Type your licence code below.", true, this);
                licenceDialog.ShowDialog();
+               if (m_LicenceManager.CheckIsValidLicence() == false)
+               {
+                  Close();
+               }
             }
          }
       } //m_TrialValidTimer_Tick
@@ -1230,6 +1234,12 @@ namespace Crayfish
 
                LicenceDialog licenceDialog = new LicenceDialog(m_LicenceManager, "Trial expired. Type your licence code below.", true, this);
                licenceDialog.ShowDialog();
+               if (m_LicenceManager.CheckIsValidLicence() == false)
+               {
+                  m_NoLicenceUserCancel = true;
+                  Close();
+                  return;
+               }
             }
             else
             {
@@ -1439,8 +1449,8 @@ namespace Crayfish
          if (m_FeedManager.VisitedItems.ContainsKey(url) == false)
          {
             FeedItem item = m_FeedManager.GetFeedItemByUrl(url);
-            m_FeedManager.VisitedItems.Add(item.ArticleUrl, item.ArticleTitle);
-            foreach (TreeNode node in this.FeedTree.Nodes.Find(item.ArticleUrl, true))
+            m_FeedManager.VisitedItems.Add(item.Url, item.Title);
+            foreach (TreeNode node in this.FeedTree.Nodes.Find(item.Url, true))
             {
                node.ForeColor = Color.BlueViolet;
                if (Settings.Default.HideReadItems)
@@ -1617,11 +1627,11 @@ namespace Crayfish
             if (favRootNode != null)
             {
                FeedItem currentItem = m_FeedManager.GetFeedItemByUrl(url);
-               FavoriteItem item = new FavoriteItem(currentItem.ArticleUrl, currentItem.ArticleTitle, currentItem.ArticleSummary);
+               FavoriteItem item = new FavoriteItem(currentItem.Url, currentItem.Title, currentItem.Summary);
                m_FeedManager.StarredItems.Add(item);
                TreeNode node = new TreeNode();
-               node.Name = currentItem.ArticleUrl;
-               node.Text = currentItem.ArticleTitle;
+               node.Name = currentItem.Url;
+               node.Text = currentItem.Title;
                favRootNode.Nodes.Add(node);
                toolBarButtonStar.Enabled = false;
                m_ScriptingEvents.RaiseOnAddFavorite(item);
