@@ -669,7 +669,7 @@ namespace Crayfish
          }
          foreach (TreeNode node in nodesToRemove)
          {
-            this.FeedTree.Nodes.Remove(node);
+            node.Remove();
          }
          this.Cursor = Cursors.Default;
       } //HideReadItems
@@ -715,9 +715,9 @@ namespace Crayfish
       {
          Feed feed = m_FeedManager.GetFeedByTitle(title);
          bool wasCustomFeed = feed.IsCustomSearchFeed;
-         if (TreeViewHelper.ReadNodesHidden.ContainsKey(feed.Url))
+         if (TreeViewHelper.ReadNodesHidden.ContainsKey(title))
          {
-            TreeViewHelper.ReadNodesHidden.Remove(feed.Url);
+            TreeViewHelper.ReadNodesHidden.Remove(title);
          }
          m_FeedManager.Remove(feed);
          FeedTree.Nodes.Remove(FeedTree.SelectedNode);
@@ -742,7 +742,7 @@ namespace Crayfish
             }
             foreach (var item in nodesThatBelongToTheFeed)
             {
-               FeedTree.Nodes.Remove(item);
+               item.Remove();
             }
          }
          if (FeedTree.Nodes.Count > 0)
@@ -1417,7 +1417,7 @@ namespace Crayfish
          {
             FavoriteItem item = m_FeedManager.GetFavoriteByUrl(FeedTree.SelectedNode.Name);
             m_FeedManager.StarredItems.Remove(m_FeedManager.GetFavoriteByUrl(FeedTree.SelectedNode.Name));
-            FeedTree.Nodes.Remove(FeedTree.SelectedNode);
+            FeedTree.SelectedNode.Remove();
             m_ScriptingEvents.RaiseOnRemoveFavorite(item);
          }
       } //RemoveFavorite
@@ -1456,7 +1456,7 @@ namespace Crayfish
                if (Settings.Default.HideReadItems)
                {
                   TreeViewHelper.AddNodeToReadNodes(node.Parent.Name, node, node.Index);
-                  this.FeedTree.Nodes.Remove(node);
+                  node.Remove();
                }
             }
             m_ScriptingEvents.RaiseOnMarkAsRead(item);
@@ -1483,7 +1483,7 @@ namespace Crayfish
                         if (Settings.Default.HideReadItems)
                         {
                            TreeViewHelper.AddNodeToReadNodes(node.Parent.Name, node, node.Index);
-                           this.FeedTree.Nodes.Remove(node);
+                           node.Remove();
                         }
                      }
                      m_ScriptingEvents.RaiseOnMarkAsRead(item);
@@ -2399,7 +2399,7 @@ namespace Crayfish
          }
          foreach (var nodeToRemove in NodesToRemove)
          {
-            this.FeedTree.Nodes.Remove(nodeToRemove);
+            nodeToRemove.Remove();
          }
          this.Cursor = Cursors.Default;
       } //MarkFeedAsRead
