@@ -45,7 +45,7 @@ namespace Crayfish
             {
                 // Opens the purchase page with the default handler. Failures go only to the
                 // console.
-                Process.Start("http://sites.fastspring.com/obtalio/product/crayfish");
+                NativeMethods.OpenUrl("http://sites.fastspring.com/obtalio/product/crayfish");
             }
             catch (Exception exp)
             {

@@ -856,6 +856,7 @@ namespace Crayfish
          if (!m_FormClosing)
          {
             FeedTree.BeginUpdate();
+            m_CanModifyRuntimeExpansionMemoryList = false;
             FeedTree.Nodes.Clear(); //Empty the tree
             InitFavoriteNodes();
             bool hasError = false;
@@ -915,7 +916,6 @@ namespace Crayfish
                   }
                }
             }
-            m_CanModifyRuntimeExpansionMemoryList = false;
             if (IsFeedBeingAdded == false)
             {
                foreach (string title in m_RuntimeExpansionMemoryList)
@@ -1433,7 +1433,7 @@ namespace Crayfish
                                 m_FeedManager.GetFeedItemByUrl(FeedTree.SelectedNode.Name).Title +
                                 " (" + FeedTree.SelectedNode.Parent.Name + ")";
                string url = FeedTree.SelectedNode.Name;
-               Process.Start("mailto:?subject=" + Uri.EscapeDataString(subject) + "&body=" + Uri.EscapeDataString(url));
+               NativeMethods.OpenUrl("mailto:?subject=" + Uri.EscapeDataString(subject) + "&body=" + Uri.EscapeDataString(url));
             }
          }
          catch (Exception e)
@@ -1566,7 +1566,7 @@ namespace Crayfish
                      {
                         throw new ArgumentException("Unsupported article url: " + url);
                      }
-                     Process.Start(url);
+                     NativeMethods.OpenUrl(url);
                   }
                   MarkAsRead();
                }
@@ -2216,7 +2216,7 @@ namespace Crayfish
       {
          try
          {
-            Process.Start("http://www.homepage.example/crayfish/");
+            NativeMethods.OpenUrl("http://www.homepage.example/crayfish/");
          }
          catch (Exception e1)
          {
@@ -2454,7 +2454,7 @@ namespace Crayfish
                   {
                      throw new ArgumentException("Unsupported article url: " + url);
                   }
-                  Process.Start(url);
+                  NativeMethods.OpenUrl(url);
                }
             }
          }

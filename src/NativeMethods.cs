@@ -1,4 +1,6 @@
 using System;
+using System.ComponentModel;
+using System.Diagnostics;
 using System.Runtime.InteropServices;
 
 namespace Crayfish
@@ -24,6 +26,22 @@ namespace Crayfish
             catch (DllNotFoundException)
             {
                 return 0;
+            }
+        }
+
+        /// <summary>
+        /// Opens a URL with the user's default handler. Where the runtime finds none itself
+        /// (Mono's Process.Start(url) fails here), xdg-open is asked directly.
+        /// </summary>
+        internal static void OpenUrl(string url)
+        {
+            try
+            {
+                Process.Start(url);
+            }
+            catch (Win32Exception)
+            {
+                Process.Start("xdg-open", url);
             }
         }
     }
