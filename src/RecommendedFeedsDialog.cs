@@ -9,8 +9,8 @@ using Crayfish.Properties;
 namespace Crayfish
 {
     /// <summary>
-    /// Lists the recommended feeds of recommended.dat (url||||title||||description a line),
-    /// checked where subscribed. OK subscribes to the newly checked ones and removes the
+    /// Lists the recommended feeds of recommended.dat beside the program (url||||title||||description
+    /// a line), checked where subscribed. OK subscribes to the newly checked ones and removes the
     /// unchecked subscribed ones.
     /// </summary>
     class RecommendedFeedsDialog : DialogForm
@@ -38,7 +38,8 @@ namespace Crayfish
             AddButton("Cancel", DialogResult.Cancel, 350, 386);
 
             string[] separator = { "||||" };
-            foreach (string line in File.ReadAllLines(Path.Combine(Application.StartupPath, "recommended.dat"), Encoding.UTF8))
+            string list = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "recommended.dat");
+            foreach (string line in File.ReadAllLines(list, Encoding.UTF8))
             {
                 string[] entry = line.Split(separator, StringSplitOptions.None);
                 m_Entries.Add(entry);
