@@ -31,10 +31,7 @@ namespace Crayfish
             comboBoxScripts.DropDownStyle = ComboBoxStyle.DropDownList;
             comboBoxScripts.SetBounds(8, 8, 300, 24);
             comboBoxScripts.SelectedIndexChanged += new EventHandler(comboBoxScripts_SelectedIndexChanged);
-            Button buttonSave = new Button();
-            buttonSave.Text = "Save";
-            buttonSave.SetBounds(316, 7, 75, 25);
-            buttonSave.Click += new EventHandler(buttonSave_Click);
+            Button buttonSave = NewButton("Save", 316, 7, new EventHandler(buttonSave_Click));
             textBoxSource = new TextBox();
             textBoxSource.Multiline = true;
             textBoxSource.AcceptsTab = true;
@@ -52,14 +49,8 @@ namespace Crayfish
             checkedListBoxScripts.ItemCheck += new ItemCheckEventHandler(checkedListBoxScripts_ItemCheck);
             textBoxNewName = new TextBox();
             textBoxNewName.SetBounds(416, 8, 200, 24);
-            Button buttonNew = new Button();
-            buttonNew.Text = "New";
-            buttonNew.SetBounds(624, 7, 75, 25);
-            buttonNew.Click += new EventHandler(buttonNew_Click);
-            Button buttonDelete = new Button();
-            buttonDelete.Text = "Delete";
-            buttonDelete.SetBounds(416, 40, 75, 25);
-            buttonDelete.Click += new EventHandler(buttonDelete_Click);
+            Button buttonNew = NewButton("New", 624, 7, new EventHandler(buttonNew_Click));
+            Button buttonDelete = NewButton("Delete", 416, 40, new EventHandler(buttonDelete_Click));
             tabPageManage.Controls.AddRange(new Control[] { checkedListBoxScripts, textBoxNewName, buttonNew, buttonDelete });
 
             Controls.Add(tabControl);
@@ -69,6 +60,15 @@ namespace Crayfish
             Location = location;
             Text = "Scripts";
             FillLists();
+        }
+
+        private static Button NewButton(string text, int x, int y, EventHandler click)
+        {
+            Button button = new Button();
+            button.Text = text;
+            button.SetBounds(x, y, 75, 25);
+            button.Click += click;
+            return button;
         }
 
         public void SetTabPage(int index)
