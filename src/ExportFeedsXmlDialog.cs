@@ -25,14 +25,15 @@ namespace Crayfish
         }
 
         /// <summary>
-        /// The folder, ending with a separator, since file names are appended to it.
+        /// The folder, ending with a separator, since file names are appended to it. Nothing
+        /// typed stays empty rather than becoming the file system's root.
         /// </summary>
         public string SelectedPath
         {
             get
             {
                 string path = comboBoxPath.Text.Trim();
-                return path.EndsWith(Path.DirectorySeparatorChar.ToString()) ? path : path + Path.DirectorySeparatorChar;
+                return path == "" || path.EndsWith(Path.DirectorySeparatorChar.ToString()) ? path : path + Path.DirectorySeparatorChar;
             }
         }
 
