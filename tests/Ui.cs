@@ -29,12 +29,6 @@ namespace Crayfish.Tests
             }
         }
 
-        public static void Pump(int ms)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            PumpUntil(() => watch.ElapsedMilliseconds >= ms);
-        }
-
         public static T Get<T>(object target, string name)
         {
             return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
