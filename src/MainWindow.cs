@@ -383,7 +383,7 @@ namespace Crayfish
                         }
                         if (Settings.Default.SpokenNotifications)
                         {
-                           NotificationSynthesis.Speak(nonCachedItems.Count.ToString() + " new articles available");
+                           NotificationSynthesis.Speak(nonCachedItems.Sum(item => item.ArticleCount).ToString() + " new articles available");
                         }
                      }
                   }

@@ -112,7 +112,7 @@ namespace Crayfish.Tests
             MainWindow window = StartWithAlpha("one");
             AddFeed(window, m_Server.Root + "b.xml");
             Ui.Get<IFeedManager>(window, "m_FeedManager").GetFeedByTitle("Beta").HasNotification = false;
-            m_Server["a.xml"] = m_Server.Rss("Alpha", "two", "one");
+            m_Server["a.xml"] = m_Server.Rss("Alpha", "three", "two", "one");
             m_Server["b.xml"] = m_Server.Rss("Beta", "y", "x");
             NotifyIcon tray = Ui.Get<NotifyIcon>(window, "notifyIconCrayfish");
             StringWriter console = new StringWriter();
@@ -127,9 +127,9 @@ namespace Crayfish.Tests
             {
                 Console.SetOut(oldConsole);
             }
-            Assert.Equal("Alpha: 1 new articles" + Environment.NewLine, tray.BalloonTipText);
-            Assert.Contains("2 new articles available", console.ToString());
-            Assert.Equal(new[] { "two", "one" }, Articles(window, "Alpha"));
+            Assert.Equal("Alpha: 2 new articles" + Environment.NewLine, tray.BalloonTipText);
+            Assert.Contains("3 new articles available", console.ToString());
+            Assert.Equal(new[] { "three", "two", "one" }, Articles(window, "Alpha"));
             Stop(window);
         }
 
