@@ -1957,6 +1957,7 @@ namespace Crayfish
       private void MainWindow_FormClosed(object sender, FormClosedEventArgs e)
       {
          SaveProperties();
+         notifyIconCrayfish.Dispose();
       } //MainWindow_FormClosed
 
       //MainWindow_Load
