@@ -21,8 +21,8 @@ namespace Crayfish
         {
             m_Feed = feed;
             m_Path = path;
-            AddControl(new Label(), 12, 14, 100, 20, "Articles to fetch:");
-            numericUpDownCount = AddControl(new NumericUpDown(), 120, 12, 80, 24, null);
+            AddControl(new Label(), 12, 14, 128, 20, "Articles to fetch:");
+            numericUpDownCount = AddControl(new NumericUpDown(), 144, 12, 80, 24, null);
             numericUpDownCount.Maximum = 300;
             numericUpDownCount.Value = Settings.Default.ArticlesToFetch;
             AddButton("OK", DialogResult.OK, 116, 56).Click += new EventHandler(buttonOK_Click);
