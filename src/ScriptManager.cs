@@ -96,11 +96,16 @@ namespace Crayfish
         }
 
         /// <summary>
-        /// A new script holds a class to start from.
+        /// A new script holds a class to start from. A script that exists is left as it is.
         /// </summary>
         public Script Create(string name)
         {
-            Script script = new Script(name, m_Folder + name + ".cs", false);
+            Script script = m_Scripts.FirstOrDefault(s => s.Name == name);
+            if (script != null)
+            {
+                return script;
+            }
+            script = new Script(name, m_Folder + name + ".cs", false);
             Save(script, "using Crayfish;\r\n\r\npublic class " + name.Replace(" ", "_") +
                 "\r\n{\r\n    public " + name.Replace(" ", "_") + "()\r\n    {\r\n    }\r\n}\r\n");
             m_Scripts.Add(script);

@@ -73,6 +73,10 @@ namespace Crayfish.Tests
             Button[] buttons = scripts.Parent.Controls.OfType<Button>().ToArray();
             buttons.Single(button => button.Text == "New").PerformClick();
             Assert.True(File.Exists(m_Path + "scripts/Extra.cs"));
+            Ui.Get<TextBox>(dialog, "textBoxNewName").Text = "Listener";
+            buttons.Single(button => button.Text == "New").PerformClick();
+            Assert.StartsWith("// edited", File.ReadAllText(m_Path + "scripts/Listener.cs"));
+            Assert.Equal(new[] { "Listener", "Extra" }, scripts.Items.Cast<Script>().Select(script => script.Name));
             scripts.SelectedIndex = 1;
             buttons.Single(button => button.Text == "Delete").PerformClick();
             Assert.False(File.Exists(m_Path + "scripts/Extra.cs"));
