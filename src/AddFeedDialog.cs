@@ -33,12 +33,15 @@ namespace Crayfish
         }
 
         /// <summary>
-        /// The URL joins the remembered ones, newest first.
+        /// A URL given joins the remembered ones, newest first.
         /// </summary>
         private void buttonOK_Click(object sender, EventArgs e)
         {
-            m_FeedManager.LastFeedUrls.Remove(Url);
-            m_FeedManager.LastFeedUrls.Insert(0, Url);
+            if (Url != "")
+            {
+                m_FeedManager.LastFeedUrls.Remove(Url);
+                m_FeedManager.LastFeedUrls.Insert(0, Url);
+            }
         }
     }
 }

@@ -22,6 +22,7 @@ namespace Crayfish
             AddControl(new Button(), 358, 11, 75, 25, "Browse...").Click += new EventHandler(buttonBrowse_Click);
             AddButton("OK", DialogResult.OK, 277, 56).Click += new EventHandler(buttonOK_Click);
             AddButton("Cancel", DialogResult.Cancel, 358, 56);
+            FormClosing += new FormClosingEventHandler(ExportFeedsXmlDialog_FormClosing);
         }
 
         /// <summary>
@@ -48,10 +49,28 @@ namespace Crayfish
             }
         }
 
+        /// <summary>
+        /// Without a folder, OK leaves the dialog open.
+        /// </summary>
+        private void ExportFeedsXmlDialog_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (DialogResult == DialogResult.OK && SelectedPath == "")
+            {
+                DialogResult = DialogResult.None;
+                e.Cancel = true;
+            }
+        }
+
+        /// <summary>
+        /// A folder given joins the remembered ones, newest first.
+        /// </summary>
         private void buttonOK_Click(object sender, EventArgs e)
         {
-            m_FeedManager.LastExportPaths.Remove(SelectedPath);
-            m_FeedManager.LastExportPaths.Insert(0, SelectedPath);
+            if (SelectedPath != "")
+            {
+                m_FeedManager.LastExportPaths.Remove(SelectedPath);
+                m_FeedManager.LastExportPaths.Insert(0, SelectedPath);
+            }
         }
     }
 }

@@ -246,14 +246,19 @@ namespace Crayfish.Tests
             string folder = m_Path + "export";
             Directory.CreateDirectory(folder);
             MainWindow window = StartWithAlpha("one");
-            Ui.WhenShown<ExportFeedsXmlDialog>(dialog =>
+            Ui.WhenShown<ExportFeedsXmlDialog>(empty =>
             {
-                Ui.Find<ComboBox>(dialog).Text = folder;
-                dialog.AcceptButton.PerformClick();
+                empty.AcceptButton.PerformClick();
+                Ui.WhenShown<ExportFeedsXmlDialog>(dialog =>
+                {
+                    Ui.Find<ComboBox>(dialog).Text = folder;
+                    dialog.AcceptButton.PerformClick();
+                });
             });
             Ui.Click(window, "menuItemExportAsXml");
             Assert.Contains("<Title>Alpha</Title>", File.ReadAllText(Path.Combine(folder, "feeds.xml")));
             Assert.True(File.Exists(Path.Combine(folder, "customfeeds.dat")));
+            Assert.Equal(new[] { folder + Path.DirectorySeparatorChar }, Ui.Get<IFeedManager>(window, "m_FeedManager").LastExportPaths);
             Stop(window);
         }
 
