@@ -32,16 +32,9 @@ namespace Crayfish
             comboBoxUrl.Text = url;
         }
 
-        /// <summary>
-        /// A URL given joins the remembered ones, newest first.
-        /// </summary>
         private void buttonOK_Click(object sender, EventArgs e)
         {
-            if (Url != "")
-            {
-                m_FeedManager.LastFeedUrls.Remove(Url);
-                m_FeedManager.LastFeedUrls.Insert(0, Url);
-            }
+            Remember(m_FeedManager.LastFeedUrls, Url);
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -49,6 +50,18 @@ namespace Crayfish
                 CancelButton = button;
             }
             return button;
+        }
+
+        /// <summary>
+        /// An entry given joins the remembered ones, newest first; an empty one does not.
+        /// </summary>
+        protected static void Remember(List<string> remembered, string entry)
+        {
+            if (entry != "")
+            {
+                remembered.Remove(entry);
+                remembered.Insert(0, entry);
+            }
         }
     }
 }

@@ -61,16 +61,9 @@ namespace Crayfish
             }
         }
 
-        /// <summary>
-        /// A folder given joins the remembered ones, newest first.
-        /// </summary>
         private void buttonOK_Click(object sender, EventArgs e)
         {
-            if (SelectedPath != "")
-            {
-                m_FeedManager.LastExportPaths.Remove(SelectedPath);
-                m_FeedManager.LastExportPaths.Insert(0, SelectedPath);
-            }
+            Remember(m_FeedManager.LastExportPaths, SelectedPath);
         }
     }
 }
