@@ -1533,6 +1533,10 @@ namespace Crayfish
                try
                {
                   string url = FeedTree.SelectedNode.Name;
+                  if (!IsWebUrl(url))
+                  {
+                     throw new ArgumentException("Unsupported article url: " + url);
+                  }
                   if (Settings.Default.InternalReaderEnabled)
                   {
                      m_LastStatusBarTextBeforeLoadingToReader = statusBarPanelLeft.Text;
@@ -1562,10 +1566,6 @@ namespace Crayfish
                   } //if (Settings.Default.InternalReaderEnabled)
                   else
                   {
-                     if (!IsWebUrl(url))
-                     {
-                        throw new ArgumentException("Unsupported article url: " + url);
-                     }
                      NativeMethods.OpenUrl(url);
                   }
                   MarkAsRead();

@@ -168,6 +168,17 @@ namespace Crayfish.Tests
             Assert.Contains("two", Ui.Get<IFeedManager>(window, "m_FeedManager").VisitedItems.Values);
             Press(window, "toolBarButtonOpenInExternalBrowser");
             Assert.Equal(m_Server.Root + "two", TakeOpened());
+
+            string local = new Uri(m_Path + "local.html").AbsoluteUri;
+            File.WriteAllText(m_Path + "local.html", "<html><body><p>A file on this machine.</p></body></html>");
+            m_Server["c.xml"] = m_Server.Rss("Gamma", "local").Replace(m_Server.Root + "local", local);
+            AddFeed(window, m_Server.Root + "c.xml");
+            Select(window, "Gamma", "local");
+            string error = null;
+            Ui.WhenShown<MyMessageBoxError>(dialog => { error = Ui.Find<Label>(dialog).Text; dialog.Close(); });
+            Ui.Click(window, "menuItemOpenInBrowser");
+            Assert.Equal("Unsupported article url: " + local, error);
+            Assert.DoesNotContain(local, Ui.Get<IFeedManager>(window, "m_FeedManager").VisitedItems.Keys);
             Stop(window);
         }
 
