@@ -63,19 +63,20 @@ namespace Crayfish
                 string favorites_file_path = apphomepath + "fav.dat";
                 if (File.Exists(favorites_file_path))
                 {
-                    StreamReader file = new StreamReader(favorites_file_path, Encoding.Default);
-                    string line;
-
-                    while ((line = file.ReadLine()) != null)
+                    using (StreamReader file = new StreamReader(favorites_file_path, Encoding.Default))
                     {
-                        // Each fav.dat line is url||||title||||summary, as SaveFavoriteHistory
-                        // writes it. A line with fewer than three parts throws, and the catch
-                        // below then ends the constructor, so export paths are not loaded.
-                        string[] entries = { "||||" };
-                        string[] item = line.Split(entries, StringSplitOptions.None);
-                        m_StarredItems.Add(new FavoriteItem(item[0], item[1], item[2]));
+                        string line;
+
+                        while ((line = file.ReadLine()) != null)
+                        {
+                            // Each fav.dat line is url||||title||||summary, as SaveFavoriteHistory
+                            // writes it. A line with fewer than three parts throws, and the catch
+                            // below then ends the constructor, so export paths are not loaded.
+                            string[] entries = { "||||" };
+                            string[] item = line.Split(entries, StringSplitOptions.None);
+                            m_StarredItems.Add(new FavoriteItem(item[0], item[1], item[2]));
+                        }
                     }
-                    file.Close();
                 }
 
                 // Load last used export paths
@@ -580,20 +581,20 @@ namespace Crayfish
 
             if (File.Exists(Variables.BasePath + "override.dat"))
             {
-                StreamReader file = new StreamReader(Variables.BasePath + "override.dat");
-                string line;
-
-                while ((line = file.ReadLine()) != null)
+                using (StreamReader file = new StreamReader(Variables.BasePath + "override.dat"))
                 {
-                    string[] entries = { "||||" };
-                    string[] splitted = line.Split(entries, StringSplitOptions.None);
-                    if (splitted[0].Equals(guid))
+                    string line;
+
+                    while ((line = file.ReadLine()) != null)
                     {
-                        count = int.Parse(splitted[1]);
+                        string[] entries = { "||||" };
+                        string[] splitted = line.Split(entries, StringSplitOptions.None);
+                        if (splitted[0].Equals(guid))
+                        {
+                            count = int.Parse(splitted[1]);
+                        }
                     }
                 }
-
-                file.Close();
             }
 
             return count;
@@ -608,44 +609,44 @@ namespace Crayfish
                 string custom_search_feeds_filepath = path + "customfeeds.dat";
                 if (File.Exists(custom_search_feeds_filepath))
                 {
-                    StreamReader file = new StreamReader(custom_search_feeds_filepath, Encoding.Default);
-                    string line;
-
-                    string[] entries = { "||||" };
-                    while ((line = file.ReadLine()) != null)
+                    using (StreamReader file = new StreamReader(custom_search_feeds_filepath, Encoding.Default))
                     {
-                        // A malformed line throws and ends loading here. Feeds read from earlier
-                        // lines are still returned.
-                        string[] csfrep = line.Split(entries, StringSplitOptions.None);
-                        
-                        string title = csfrep[0];
-                        string term = csfrep[1];
-                        string guid = csfrep[2];
-                        bool hasNotification = Convert.ToBoolean(csfrep[3]);
+                        string line;
 
-                        string[] urls = csfrep[4].Split(';');
-
-                        List<string> temp = new List<string>();
-                        foreach (string url in urls)
+                        string[] entries = { "||||" };
+                        while ((line = file.ReadLine()) != null)
                         {
-                            // Drops the empty piece after the final ';', so "a;b;" gives two URLs.
-                            if (!url.Equals(""))
+                            // A malformed line throws and ends loading here. Feeds read from earlier
+                            // lines are still returned.
+                            string[] csfrep = line.Split(entries, StringSplitOptions.None);
+                        
+                            string title = csfrep[0];
+                            string term = csfrep[1];
+                            string guid = csfrep[2];
+                            bool hasNotification = Convert.ToBoolean(csfrep[3]);
+
+                            string[] urls = csfrep[4].Split(';');
+
+                            List<string> temp = new List<string>();
+                            foreach (string url in urls)
                             {
-                                temp.Add(url);
+                                // Drops the empty piece after the final ';', so "a;b;" gives two URLs.
+                                if (!url.Equals(""))
+                                {
+                                    temp.Add(url);
+                                }
                             }
+
+                            /// Last search count
+                            int searchcount = 0;
+
+                            searchcount = GetCustomsearchFeedFetchCount(guid);
+
+                            Feed cfeed = new Feed(new CombinedSearchFeed(temp, term, title, searchcount, guid, events));
+                            cfeed.HasNotification = hasNotification;
+                            feeds.Add(cfeed);
                         }
-
-                        /// Last search count
-                        int searchcount = 0;
-
-                        searchcount = GetCustomsearchFeedFetchCount(guid);
-
-                        Feed cfeed = new Feed(new CombinedSearchFeed(temp, term, title, searchcount, guid, events));
-                        cfeed.HasNotification = hasNotification;
-                        feeds.Add(cfeed);
                     }
-
-                    file.Close();
                 }
             }
             catch (Exception exp)
