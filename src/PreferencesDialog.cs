@@ -17,6 +17,7 @@ namespace Crayfish
         private IMainWindowClient m_Client;
         private bool m_EnableReaderChanged;
         private bool m_TooltipModeChanged;
+        private bool m_StartOnLoginChanged;
 
         /// <summary>
         /// Constructor
@@ -34,6 +35,7 @@ namespace Crayfish
             this.m_Client = client;
             m_EnableReaderChanged = false;
             m_TooltipModeChanged = false;
+            m_StartOnLoginChanged = false;
 
             // Update settings to be as in settings file
             this.numericUpDownArticleCount.Value = Settings.Default.ArticlesToFetch;
@@ -45,7 +47,7 @@ namespace Crayfish
             this.checkBoxNewArticleNotification.Checked = Settings.Default.NewArticleNotification;
             this.checkBoxMinimizeToTray.Checked = Settings.Default.MinimizeToTray;
             // The CheckedChanged handler is already wired, so loading true here, where the
-            // designer default is false, writes the Run registry value while the dialog opens.
+            // designer default is false, sets m_StartOnLoginChanged and OK writes the Run value.
             this.checkBoxStartOnSystem.Checked = Settings.Default.StartOnLogin;
             this.checkBoxConfirmFeedRemoval.Checked = this.m_Manager.ShowRemoveFeedConfirmation;
             this.checkBoxSpeakNotifications.Checked = Settings.Default.SpokenNotifications;
@@ -120,6 +122,10 @@ namespace Crayfish
             // This option is kept by the registry manager rather than in Settings.Default, so it
             // is stored separately from the Save call.
             m_Manager.SetShowRemoveFeedConfirm(this.checkBoxConfirmFeedRemoval.Checked);
+            if (m_StartOnLoginChanged)
+            {
+                SetToStartOnLogin(this.checkBoxStartOnSystem.Checked);
+            }
             if (m_EnableReaderChanged)
             {
                 m_Client.InitReadingPanel();
@@ -195,10 +201,8 @@ namespace Crayfish
 
         private void checkBoxStartOnSystem_CheckedChanged(object sender, EventArgs e)
         {
-            bool value = this.checkBoxStartOnSystem.Checked;
-            // The registry is updated as soon as the box is toggled, not when OK is pressed.
-            // Cancel leaves the change in place.
-            SetToStartOnLogin(value);
+            // The registry is updated when OK is pressed, so Cancel leaves it as it was.
+            m_StartOnLoginChanged = true;
         }
 
         /// <summary>
