@@ -176,9 +176,9 @@ namespace Crayfish
         private void checkedListBoxFeeds_ItemCheck(object sender, ItemCheckEventArgs e)
         {
             bool value;
-            // Feeds are matched by their displayed title, so the list item text must equal the
-            // feed title exactly.
-            string feed = this.checkedListBoxFeeds.Items[e.Index].ToString();
+            // The list holds the feeds in the feed manager's order, so two feeds with the same
+            // title are told apart by their index.
+            Feed feed = m_FeedManager.Feeds[e.Index];
 
             // Indeterminate counts as off. The event reports the state that is about to be
             // applied, not the current one.
@@ -192,7 +192,7 @@ namespace Crayfish
             }
 
             // Modify feed
-            m_FeedManager.GetFeedByTitle(feed).HasNotification = value;
+            feed.HasNotification = value;
         }
 
         #endregion
