@@ -38,6 +38,7 @@ namespace Crayfish
       private delegate void SetStatusRightTextCallback(string text);
       private delegate void SetNotificationMessageCallback(string text);
       private bool m_IsSyncOnGoing = false;
+      private readonly object m_SyncLock = new object();
       private bool m_FormClosing = false;
       private bool m_CanSearch = true;
       private FormWindowState m_LastWindowStateBeforeMinimize;
@@ -343,9 +344,14 @@ namespace Crayfish
       {
          if (m_SearchActive == false)
          {
-            if (m_IsSyncOnGoing == false)
+            bool isSyncOnGoing;
+            lock (m_SyncLock) //The timer, F5 and the menu start their syncs on threads of their own
             {
+               isSyncOnGoing = m_IsSyncOnGoing;
                m_IsSyncOnGoing = true;
+            }
+            if (isSyncOnGoing == false)
+            {
                if (MainStatusBar.InvokeRequired)
                {
                   SetStatusLeftTextCallback statusBarCallback = new SetStatusLeftTextCallback(this.SetStatusLeftText);
