@@ -916,10 +916,6 @@ namespace Crayfish
                      hasError = true;
                      feed.DoNotLoad = true;
                   }
-                  else
-                  {
-                     hasError = false;
-                  }
                }
             }
             if (IsFeedBeingAdded == false)
