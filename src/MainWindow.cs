@@ -39,6 +39,7 @@ namespace Crayfish
       private delegate void SetNotificationMessageCallback(string text);
       private bool m_IsSyncOnGoing = false;
       private readonly object m_SyncLock = new object();
+      private ToolTip m_ClearSearchToolTip = new ToolTip();
       private bool m_FormClosing = false;
       private bool m_CanSearch = true;
       private FormWindowState m_LastWindowStateBeforeMinimize;
@@ -253,7 +254,7 @@ namespace Crayfish
       private void ClearSearchButton_MouseHover(System.Object sender, EventArgs e)
       {
          Button btn = (Button)sender;
-         ToolTip toolTip1 = new ToolTip();
+         ToolTip toolTip1 = m_ClearSearchToolTip;
          int showDelayMilliseconds = 800;
          toolTip1.InitialDelay = 0;
          toolTip1.Show("Click to clear search (ESC)", btn, 20, btn.Height, showDelayMilliseconds);
