@@ -388,9 +388,9 @@ namespace Crayfish
                         {
                            SetAndShowNotificationMessage(messageText);
                         }
-                        if (Settings.Default.SpokenNotifications)
+                        if (Settings.Default.SpokenNotifications && messageText.Length > 0)
                         {
-                           NotificationSynthesis.Speak(nonCachedItems.Sum(item => item.ArticleCount).ToString() + " new articles available");
+                           NotificationSynthesis.Speak(nonCachedItems.Where(item => item.HasNotificationEnabled).Sum(item => item.ArticleCount).ToString() + " new articles available");
                         }
                      }
                   }

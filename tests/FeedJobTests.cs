@@ -128,7 +128,7 @@ namespace Crayfish.Tests
                 Console.SetOut(oldConsole);
             }
             Assert.Equal("Alpha: 2 new articles" + Environment.NewLine, tray.BalloonTipText);
-            Assert.Contains("3 new articles available", console.ToString());
+            Assert.Contains("2 new articles available", console.ToString());
             Assert.Equal(new[] { "three", "two", "one" }, Articles(window, "Alpha"));
             Stop(window);
         }
