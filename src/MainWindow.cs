@@ -118,8 +118,7 @@ namespace Crayfish
          statusBarPanelLeft.Text = " ";
          FeedTree.ContextMenu = ContextMenuItems;
          m_Timer = new System.Windows.Forms.Timer();
-         int numm_SIntervalMilliSeconds = GetCurrentMilliSecondsFromSettings();
-         m_Timer.Interval = numm_SIntervalMilliSeconds;
+         m_Timer.Interval = GetCurrentMilliSecondsFromSettings();
          m_Timer.Tick += new EventHandler(m_Timer_Tick);
          m_SearchManager = new SearchManager();
          FeedTree.ImageIndex = NONODEIMAGE;
@@ -275,14 +274,14 @@ namespace Crayfish
       //GetCurrentMilliSecondsFromSettings
       private int GetCurrentMilliSecondsFromSettings()
       {
-         double numm_SIntervalMinutes = Settings.Default.FeedRefreshInterval;
+         double intervalMinutes = Settings.Default.FeedRefreshInterval;
 
-         if (numm_SIntervalMinutes < 5)
+         if (intervalMinutes < 5)
          {
-            numm_SIntervalMinutes = 5;
+            intervalMinutes = 5;
             Settings.Default.FeedRefreshInterval = 5;
          }
-         return (int)TimeSpan.FromMinutes(numm_SIntervalMinutes).TotalMilliseconds;
+         return (int)TimeSpan.FromMinutes(intervalMinutes).TotalMilliseconds;
       } //GetCurrentMilliSecondsFromSettings
 
       //InitFavoriteNodes
