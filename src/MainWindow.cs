@@ -176,7 +176,7 @@ namespace Crayfish
          btn.Size = new Size(25, textBoxSearch.ClientSize.Height + 2);
          btn.Location = new Point(textBoxSearch.ClientSize.Width - btn.Width, -1);
          btn.Cursor = Cursors.Default;
-         btn.Image = (Image)imageListButtons.Images["broom.png"];
+         btn.Image = imageListButtons.Images["broom.png"];
          btn.Cursor = System.Windows.Forms.Cursors.Hand;
          this.textBoxSearch.Controls.Add(btn);
          NativeMethods.SendMessage(textBoxSearch.Handle, 0xd3, (IntPtr)2, (IntPtr)(btn.Width << 16));
@@ -253,10 +253,9 @@ namespace Crayfish
       private void ClearSearchButton_MouseHover(System.Object sender, EventArgs e)
       {
          Button btn = (Button)sender;
-         ToolTip toolTip1 = m_ClearSearchToolTip;
          int showDelayMilliseconds = 800;
-         toolTip1.InitialDelay = 0;
-         toolTip1.Show("Click to clear search (ESC)", btn, 20, btn.Height, showDelayMilliseconds);
+         m_ClearSearchToolTip.InitialDelay = 0;
+         m_ClearSearchToolTip.Show("Click to clear search (ESC)", btn, 20, btn.Height, showDelayMilliseconds);
       } //ClearSearchButton_MouseHover
 
       //Handle session end events
@@ -570,9 +569,9 @@ namespace Crayfish
                   }
                   ClearSearch();
                   title = customFeedDlg.Title.Trim();
-                  foreach (var item in FeedTree.Nodes)
+                  foreach (TreeNode item in FeedTree.Nodes)
                   {
-                     if (((TreeNode)item).Name.Equals(title))
+                     if (item.Name.Equals(title))
                      {
                         title += " (Copy)";
                      }
@@ -1884,9 +1883,9 @@ namespace Crayfish
                toolBarButtonCreateFromSearch.Enabled = true;
                toolBarButtonRemove.Enabled = true;
                toolBarButtonRefresh.Enabled = true;
-               foreach (var item in FeedTree.Nodes)
+               foreach (TreeNode item in FeedTree.Nodes)
                {
-                  ((TreeNode)item).Expand();
+                  item.Expand();
                }
             }
             else
@@ -1965,10 +1964,10 @@ namespace Crayfish
       //MainWindow_Load
       private void MainWindow_Load(object sender, EventArgs e)
       {
-         this.Left = (int)Settings.Default.LocationX;
-         this.Top = (int)Settings.Default.LocationY;
-         this.Width = (int)Settings.Default.WindowWidth;
-         this.Height = (int)Settings.Default.WindowHeight;
+         this.Left = Settings.Default.LocationX;
+         this.Top = Settings.Default.LocationY;
+         this.Width = Settings.Default.WindowWidth;
+         this.Height = Settings.Default.WindowHeight;
       } //MainWindow_Load
 
       //FeedTree_AfterExpand
