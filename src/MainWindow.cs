@@ -16,7 +16,7 @@ namespace Crayfish
 {
    public class MainWindow : Form , IMainWindowClient
    {
-      #region global vairables
+      #region global variables
       private IFeedManager m_FeedManager;
       private int m_FeedCount;
       private string m_Path;
@@ -550,7 +550,7 @@ namespace Crayfish
                {
                   this.Cursor = Cursors.WaitCursor;
                   statusBarPanelRight.Text = "Creating feed " + customFeedDlg.Title + "...";
-                  List<string> feedTitles = new List<string>();
+                  List<string> feedUrls = new List<string>();
                   string title = "";
                   string searchString = textBoxSearch.Text.Trim();
                   foreach (TreeNode node in FeedTree.Nodes)
@@ -562,7 +562,7 @@ namespace Crayfish
                            Feed feed = m_FeedManager.GetFeedByTitle(node.Name);
                            if (feed.IsCustomSearchFeed == false)
                            {
-                              feedTitles.Add(feed.Url);
+                              feedUrls.Add(feed.Url);
                            }
                         }
                      }
@@ -576,7 +576,7 @@ namespace Crayfish
                         title += " (Copy)";
                      }
                   }
-                  Feed feedCopy = new Feed(new CombinedSearchFeed(feedTitles, searchString, title, Settings.Default.ArticlesToFetch, Guid.NewGuid().ToString(), m_ScriptingEvents));
+                  Feed feedCopy = new Feed(new CombinedSearchFeed(feedUrls, searchString, title, Settings.Default.ArticlesToFetch, Guid.NewGuid().ToString(), m_ScriptingEvents));
                   m_FeedManager.Add(feedCopy);
                   RefreshFeedDisplay(true, feedCopy);
                   this.Cursor = Cursors.Default;
@@ -814,16 +814,16 @@ namespace Crayfish
                else
                {
 
-                  List<string> feedTitles = new List<string>();
+                  List<string> feedUrls = new List<string>();
 
                   foreach (Feed feed1 in m_FeedManager.Feeds)
                   {
                      if (feed1.IsCustomSearchFeed == false)
                      {
-                        feedTitles.Add(feed1.Url);
+                        feedUrls.Add(feed1.Url);
                      }
                   }
-                  feed.RefreshOrCreate(feedTitles, feed.Url, max, m_ScriptingEvents);
+                  feed.RefreshOrCreate(feedUrls, feed.Url, max, m_ScriptingEvents);
                }
                statusBarPanelLeft.Text = saveLeftStatusText; //Reset text
                RefreshFeedDisplay();
@@ -2246,12 +2246,12 @@ namespace Crayfish
          this.Cursor = Cursors.Default;
       } //menuItemCreateFeedFromSearch_Click
 
-      //notifyIconNewsWorm_DoubleClick
-      private void notifyIconNewsWorm_DoubleClick(object sender, EventArgs e)
+      //notifyIconCrayfish_DoubleClick
+      private void notifyIconCrayfish_DoubleClick(object sender, EventArgs e)
       {
          this.WindowState = m_LastWindowStateBeforeMinimize;
          this.ShowInTaskbar = true;
-      } //notifyIconNewsWorm_DoubleClick
+      } //notifyIconCrayfish_DoubleClick
 
       //contextMenuTray_Popup
       private void contextMenuTray_Popup(object sender, EventArgs e)
@@ -2350,10 +2350,10 @@ namespace Crayfish
                      }
                      else
                      {
-                        string s = customfeed.StartWebServer();
-                        if (s != null)
+                        string hostingUrl = customfeed.StartWebServer();
+                        if (hostingUrl != null)
                         {
-                           Clipboard.SetText(s);
+                           Clipboard.SetText(hostingUrl);
                         statusBarPanelRight.Text = "Hosting url copied to clipboard";
                         m_TimerStatusBar.Start();
                         }
@@ -3143,7 +3143,7 @@ namespace Crayfish
             this.notifyIconCrayfish.Icon = ((System.Drawing.Icon)(resources.GetObject("notifyIconCrayfish.Icon")));
             this.notifyIconCrayfish.Text = "Crayfish";
             this.notifyIconCrayfish.Visible = true;
-            this.notifyIconCrayfish.DoubleClick += new System.EventHandler(this.notifyIconNewsWorm_DoubleClick);
+            this.notifyIconCrayfish.DoubleClick += new System.EventHandler(this.notifyIconCrayfish_DoubleClick);
             // 
             // contextMenuTray
             // 

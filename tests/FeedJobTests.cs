@@ -295,7 +295,7 @@ namespace Crayfish.Tests
             // Xvfb has no window manager to minimise the window: this is the state minimising
             // to the tray leaves it in.
             window.ShowInTaskbar = false;
-            Ui.Call(window, "notifyIconNewsWorm_DoubleClick", null, EventArgs.Empty);
+            Ui.Call(window, "notifyIconCrayfish_DoubleClick", null, EventArgs.Empty);
             Assert.Equal(FormWindowState.Normal, window.WindowState);
             Assert.True(window.ShowInTaskbar);
             Ui.ContextClick(window, "contextMenuTray", "&Exit");
