@@ -7,7 +7,6 @@ using System.Xml;
 using System.Threading;
 using System.IO;
 using System.Security.Cryptography;
-using Crayfish;
 using System.Text.RegularExpressions;
 
 namespace Crayfish
@@ -175,19 +174,19 @@ namespace Crayfish
 
             foreach (FeedItem newarticle in items)
             {
-                // temp counts how many of the reported items share this item's parent feed title.
-                int temp = 0;
+                // Counts how many of the reported items share this item's parent feed title.
+                int feedArticleCount = 0;
                 NonCachedItem nitem = new NonCachedItem(newarticle.ParentFeed.Title,
                                                         newarticle.ParentFeed.HasNotification);
                 foreach (FeedItem article in items)
                 {
                     if (nitem.FeedTitle.Equals(article.ParentFeed.Title))
                     {
-                        temp++;
+                        feedArticleCount++;
                     }
                 }
                 m_Events.RaiseOnNewArticle(newarticle);
-                nitem.SetArticleCount(temp);
+                nitem.SetArticleCount(feedArticleCount);
                 // Whether a second entry for the same feed is skipped depends on how NonCachedItem
                 // defines equality.
                 if (!list.Contains(nitem))
@@ -392,7 +391,7 @@ namespace Crayfish
                     writer.WriteEndDocument();
                 }
 
-                PreverveCustomFeeds(path);
+                PreserveCustomFeeds(path);
 
                 return true;
             }
@@ -402,7 +401,7 @@ namespace Crayfish
             }
         }
 
-        private void PreverveCustomFeeds(string path)
+        private void PreserveCustomFeeds(string path)
         {
             try
             {
@@ -511,8 +510,7 @@ namespace Crayfish
                     // and from the next feeds.xml written by PreserveFeeds.
                     if (!donotload)
                     {
-                        Feed f = null;
-                        f = new Feed(feed.Element("Url").Value,
+                        Feed f = new Feed(feed.Element("Url").Value,
                                                               feed.Element("Title").Value,
                                                               feed.Element("Description").Value);
                         // Walks every child of Feed. Url, Title and the other text-only children
@@ -521,8 +519,7 @@ namespace Crayfish
                         {
                             foreach (XElement item in items.Elements())
                             {
-                                FeedItem fi = null;
-                                fi = new FeedItem(item.Element("Url").Value,
+                                FeedItem fi = new FeedItem(item.Element("Url").Value,
                                                                    item.Element("Title").Value,
                                                                    item.Element("Published").Value,
                                                                    item.Element("Summary").Value,
@@ -575,7 +572,7 @@ namespace Crayfish
         /// guid||||count, and the last matching line wins. Returns 0 when the file or guid is
         /// absent. A non-numeric count throws.
         /// </summary>
-        static private int GetCustomsearchFeedFetchCount(string guid)
+        static private int GetCustomSearchFeedFetchCount(string guid)
         {
             int count = 0;
 
@@ -618,31 +615,28 @@ namespace Crayfish
                         {
                             // A malformed line throws and ends loading here. Feeds read from earlier
                             // lines are still returned.
-                            string[] csfrep = line.Split(entries, StringSplitOptions.None);
+                            string[] fields = line.Split(entries, StringSplitOptions.None);
                         
-                            string title = csfrep[0];
-                            string term = csfrep[1];
-                            string guid = csfrep[2];
-                            bool hasNotification = Convert.ToBoolean(csfrep[3]);
+                            string title = fields[0];
+                            string term = fields[1];
+                            string guid = fields[2];
+                            bool hasNotification = Convert.ToBoolean(fields[3]);
 
-                            string[] urls = csfrep[4].Split(';');
+                            string[] urls = fields[4].Split(';');
 
-                            List<string> temp = new List<string>();
+                            List<string> feedUrls = new List<string>();
                             foreach (string url in urls)
                             {
                                 // Drops the empty piece after the final ';', so "a;b;" gives two URLs.
                                 if (!url.Equals(""))
                                 {
-                                    temp.Add(url);
+                                    feedUrls.Add(url);
                                 }
                             }
 
-                            /// Last search count
-                            int searchcount = 0;
+                            int searchcount = GetCustomSearchFeedFetchCount(guid);
 
-                            searchcount = GetCustomsearchFeedFetchCount(guid);
-
-                            Feed cfeed = new Feed(new CombinedSearchFeed(temp, term, title, searchcount, guid, events));
+                            Feed cfeed = new Feed(new CombinedSearchFeed(feedUrls, term, title, searchcount, guid, events));
                             cfeed.HasNotification = hasNotification;
                             feeds.Add(cfeed);
                         }
