@@ -216,7 +216,7 @@ namespace Crayfish
             {
                 // The path is quoted so that an install directory containing spaces still launches
                 // correctly.
-                key.SetValue("Crayfish", "\"" + Application.ExecutablePath.ToString() + "\"");
+                key.SetValue("Crayfish", "\"" + Application.ExecutablePath + "\"");
             }
             else
             {
