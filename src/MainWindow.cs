@@ -367,6 +367,7 @@ namespace Crayfish
                   if (Settings.Default.NewArticleNotification)
                   {
                      string messageText = "";
+                     int articleCount = 0;
                      if (nonCachedItems != null && nonCachedItems.Count > 0)
                      {
                         foreach (var item in nonCachedItems)
@@ -375,6 +376,7 @@ namespace Crayfish
                            {
                               messageText += item.GetTruncatedFeedTitle() + ": " + item.ArticleCount
                                           + " new articles" + Environment.NewLine;
+                              articleCount += item.ArticleCount;
                            }
                         }
                         if (this.InvokeRequired)
@@ -388,7 +390,7 @@ namespace Crayfish
                         }
                         if (Settings.Default.SpokenNotifications && messageText.Length > 0)
                         {
-                           NotificationSynthesis.Speak(nonCachedItems.Where(item => item.HasNotificationEnabled).Sum(item => item.ArticleCount).ToString() + " new articles available");
+                           NotificationSynthesis.Speak(articleCount + " new articles available");
                         }
                      }
                   }
